@@ -9,11 +9,13 @@ namespace DalveZa
         private static readonly string SenhaDefault = "";
         private static readonly string NotificationIdDefault = "";
         private static readonly string UuidAppDefault = "";
+        private static readonly string UrlSistemaDefault = GlobalSettings.WebServerUrl;
 
         private const string UsuarioKey = "usuario";
         private const string SenhaKey = "senha";
         private const string NotificationIdKey = "NotificationId";
         private const string UuidAppKey = "UuidApp";
+        private const string UrlSistemaKey = "UrlSistema";
         #region Settings Properties
 
         private static ISettings AppSettings => CrossSettings.Current;
@@ -37,6 +39,11 @@ namespace DalveZa
         {
             get => AppSettings.GetValueOrDefault(UuidAppKey, UuidAppDefault);
             set { AppSettings.AddOrUpdateValue(UuidAppKey, value); }
+        }
+        public static string UrlSistema
+        {
+            get => AppSettings.GetValueOrDefault(UrlSistemaKey, UrlSistemaDefault);
+            set { AppSettings.AddOrUpdateValue(UrlSistemaKey, value); }
         }
 
         #endregion
