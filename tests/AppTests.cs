@@ -16,6 +16,8 @@ public class AppTests
     readonly StringWriter tela = new StringWriter();
     App app;
 
+    static AppTests() => AppDomain.CurrentDomain.ProcessExit += (s, e) => portal.Kill();
+
     public AppTests()
     {
         Environment.SetEnvironmentVariable("XDG_DATA_HOME", Directory.CreateTempSubdirectory().FullName);
@@ -31,7 +33,6 @@ public class AppTests
         var info = new ProcessStartInfo("dotnet", $"{AppContext.BaseDirectory}Portal.dll --urls {url} aluno=123");
         info.RedirectStandardOutput = true;
         portal = Process.Start(info);
-        AppDomain.CurrentDomain.ProcessExit += (s, e) => portal.Kill();
         string linha;
         while (!(linha = portal.StandardOutput.ReadLine()).Contains("Now listening on: ")) { }
         portal.StandardOutput.ReadToEndAsync();
