@@ -1,4 +1,5 @@
 using System;
+using System.Threading.Tasks;
 using DalveZa.Helpers;
 using DalveZa.Models;
 using DalveZa.View;
@@ -55,7 +56,7 @@ namespace DalveZa
             if (MainPage.GetType() == typeof(MasterPageView))
             {
                 await _popupManager.LoadingPopup("Carregando...");
-                CheckLogin();                
+                await CheckLogin();                
                 _popupManager.ClosePopup();
             }
         }
@@ -63,7 +64,7 @@ namespace DalveZa
         /// <summary>
         /// Verifica se a session foi finalizada, caso sim retornar para view de selecionar usuario
         /// </summary>
-        async void CheckLogin()
+        async Task CheckLogin()
         {
             var isLogged = await _httpClientHelper.ValidarSession();
             // A result of 0 means the server session ended, so the stored session is cleared.

@@ -142,7 +142,7 @@ public class AppTests
         Assert.DoesNotContain("Carregando", tela.ToString());
         Entrar();
         app.SendResume();
-        Assert.Contains("página: ContentPage Carregando...", tela.ToString());
+        Assert.Equal("Carregando...", app.MainPage.Navigation.ModalStack.Single().Title);
         Thread.Sleep(1000);
         Assert.IsType<MasterPageView>(app.MainPage);
         IniciarPortal(PortalUrl);
