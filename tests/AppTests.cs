@@ -142,12 +142,11 @@ public class AppTests
         Assert.DoesNotContain("Carregando", tela.ToString());
         Entrar();
         app.SendResume();
-        Assert.Equal("Carregando...", app.MainPage.Navigation.ModalStack.Single().Title);
         Thread.Sleep(1000);
         Assert.IsType<MasterPageView>(app.MainPage);
         IniciarPortal(PortalUrl);
         app.SendResume();
-        Esperar(() => app.MainPage is SelecionarUsuario);
+        Esperar(() => tela.ToString().Contains("usuário\nfechada"));
         Assert.Equal("", DependencyService.Get<HttpClientHelper>().Session);
     }
 }

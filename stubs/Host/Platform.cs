@@ -30,6 +30,7 @@ namespace Host
             show(app.MainPage);
             app.PropertyChanged += (s, e) => { if (e.PropertyName == nameof(app.MainPage)) show(app.MainPage); };
             app.ModalPushed += (s, e) => show(e.Modal);
+            app.ModalPopped += (s, e) => Console.WriteLine("fechada: " + e.Modal.Title);
             app.SendStart();
             return app;
         }
