@@ -1,4 +1,5 @@
 using System;
+using System.Net.Http;
 using System.Threading.Tasks;
 using DalveZa.Helpers;
 using DalveZa.Models;
@@ -56,7 +57,14 @@ namespace DalveZa
             if (MainPage.GetType() == typeof(MasterPageView))
             {
                 await _popupManager.LoadingPopup("Carregando...");
-                await CheckLogin();                
+                try
+                {
+                    await CheckLogin();                
+                }
+                catch (HttpRequestException)
+                {
+                    await MainPage.DisplayAlert(GlobalSettings.AppName, "Não foi possível acessar o portal", "OK");
+                }
                 _popupManager.ClosePopup();
             }
         }

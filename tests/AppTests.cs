@@ -8,7 +8,7 @@ using Xamarin.Forms;
 using XFComponents.Ext;
 using Xunit;
 
-// The tests share static state, so they run one after another, in one class, each on a new data folder.
+// One class, as the tests share static state; each gets a new data folder.
 public class AppTests
 {
     static Process portal;
@@ -141,6 +141,10 @@ public class AppTests
         app.SendResume();
         Assert.DoesNotContain("Carregando", tela.ToString());
         Entrar();
+        SettingsKeys.UrlSistema = "http://127.0.0.1:1/dev/";
+        app.SendResume();
+        Esperar(() => tela.ToString().Contains("acessar o portal\nfechada"));
+        SettingsKeys.UrlSistema = PortalUrl;
         app.SendResume();
         Thread.Sleep(1000);
         Assert.IsType<MasterPageView>(app.MainPage);

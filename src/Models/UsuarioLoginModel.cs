@@ -2,9 +2,6 @@ using SQLite;
 
 namespace DalveZa.Models
 {
-    /// <summary>
-    /// Login salvo
-    /// </summary>
     public class UsuarioLoginModel
     {
         [PrimaryKey]

@@ -16,9 +16,6 @@ namespace DalveZa.View
             ListaUsuarios.ItemsSource = DatabaseHelper.GetConnection().Table<UsuarioLoginModel>().ToList();
         }
 
-        /// <summary>
-        /// Guarda o login tocado, ou nenhum com "Novo usuário", e abre o login
-        /// </summary>
         private void AbrirLogin(object sender, EventArgs e)
         {
             var login = (e as ItemTappedEventArgs)?.Item as UsuarioLoginModel ?? new UsuarioLoginModel { Usuario = "", Senha = "" };

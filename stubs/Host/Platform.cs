@@ -1,5 +1,5 @@
 // Stand-in for the phone's platform (no Xamarin.Forms platform runs here): pages are printed, not drawn;
-// alerts are printed and answered; links are printed, not opened. Members that nothing calls throw.
+// alerts are printed and answered; links are printed, not opened.
 using System;
 using System.Reflection;
 using DalveZa;
@@ -16,7 +16,6 @@ namespace Host
             alerta.SetResult(false);
         });
 
-        /// <summary>Starts the app; prints each page that becomes main page or opens as a popup.</summary>
         public static App Start()
         {
             Device.PlatformServices = Create<IPlatformServices, Platform>();

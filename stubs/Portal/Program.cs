@@ -2,7 +2,7 @@
 // usuario=senha arguments. Sessions live in memory, so a restart ends them all.
 using System.Collections.Concurrent;
 
-var usuarios = args.Where(a => !a.StartsWith('-') && a.Contains('=')).Select(a => a.Split('=', 2)).ToDictionary(a => a[0], a => a[1]);
+var usuarios = args.Where(a => a.Contains('=')).Select(a => a.Split('=', 2)).ToDictionary(a => a[0], a => a[1]);
 var sessoes = new ConcurrentDictionary<string, string>();
 var app = WebApplication.Create(args);
 
